@@ -42,6 +42,7 @@ public class GameManager : MonoBehaviour
         soldier_killed = 0;
         headshots = 0;
         waves_completed = false;
+        game_over = false;
         is_game_end = false;
     }
 

@@ -65,6 +65,8 @@ public class InGameGUI : MonoBehaviour {
 	/// <summary>
 	/// 0 while playing, 1 while paused, 2 once the game-end delay has passed.
 	/// </summary>
+	public static class GameMode { public const int Playing = 0; }
+
 	[HideInInspector]
 	public int Mode = 0;
 
@@ -586,6 +588,14 @@ public class InGameGUI : MonoBehaviour {
     this.total_coins += this.total_coins;
     double_coins_text.text = this.total_coins.ToString();
     game_end_total_coins.text = this.total_coins.ToString();
+	}
+
+	/// <summary>
+	/// Doubles the coins of this round once the rewarded video has been watched.
+	/// </summary>
+	public void double_coins_pressed()
+	{
+		Advertisements.Instance.ShowRewardedVideo(reward_video_add_coins);
 	}
 
 	public void back_not_enough_coin()

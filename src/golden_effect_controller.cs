@@ -106,6 +106,7 @@ public class golden_effect_controller : MonoBehaviour
 						zoom_panel.SetActive (true);	
 				}
 				final_gb.transform.root.gameObject.SendMessage ("damage_is", 10000);
+				is_golden_bullet = false;
 				// Destroying this object stops Update, so the finishing step runs only once.
 				Destroy (gameObject);
 
@@ -133,6 +134,22 @@ public class golden_effect_controller : MonoBehaviour
 				cam_object.GetComponent<Animation> ().Stop ();
 				cam_object.SendMessage ("start_backing", gameObject);
 		}
+
+	public AudioClip hit_sound;
+	public GameObject flash;
+
+	public void play_hit_sound ()
+	{
+		GetComponent<AudioSource> ().PlayOneShot (hit_sound);
+	}
+
+	/// <summary>
+	/// The flash of the shot fades as the bullet leaves.
+	/// </summary>
+	public void fade_out ()
+	{
+		flash.SetActive (false);
+	}
 
 	public void stop_all_enemies()
 	{

@@ -444,19 +444,19 @@ public class main_menu_1 : MonoBehaviour
 		store_panel.SetActive(value: true);
 		if (main_menu_panel.activeInHierarchy)
 		{
-			GameObject.FindGameObjectWithTag("store").SendMessage("prev_panel_rec", main_menu_panel);
+			GameObject.FindGameObjectWithTag("store").SendMessage("set_prev_panel", main_menu_panel);
 		}
 		if (setting_menu_panel.activeInHierarchy)
 		{
-			GameObject.FindGameObjectWithTag("store").SendMessage("prev_panel_rec", setting_menu_panel);
+			GameObject.FindGameObjectWithTag("store").SendMessage("set_prev_panel", setting_menu_panel);
 		}
 		if (Weapon_Selection.activeInHierarchy)
 		{
-			GameObject.FindGameObjectWithTag("store").SendMessage("prev_panel_rec", Weapon_Selection);
+			GameObject.FindGameObjectWithTag("store").SendMessage("set_prev_panel", Weapon_Selection);
 		}
 		if (level_selection_panel.activeInHierarchy)
 		{
-			GameObject.FindGameObjectWithTag("store").SendMessage("prev_panel_rec", level_selection_panel);
+			GameObject.FindGameObjectWithTag("store").SendMessage("set_prev_panel", level_selection_panel);
 		}
 	}
 
@@ -467,19 +467,19 @@ public class main_menu_1 : MonoBehaviour
 		store_panel_play.SetActive(value: true);
 		if (main_menu_panel.activeInHierarchy)
 		{
-			GameObject.FindGameObjectWithTag("store").SendMessage("prev_panel_rec", main_menu_panel);
+			GameObject.FindGameObjectWithTag("store").SendMessage("set_prev_panel", main_menu_panel);
 		}
 		if (setting_menu_panel.activeInHierarchy)
 		{
-			GameObject.FindGameObjectWithTag("store").SendMessage("prev_panel_rec", setting_menu_panel);
+			GameObject.FindGameObjectWithTag("store").SendMessage("set_prev_panel", setting_menu_panel);
 		}
 		if (Weapon_Selection.activeInHierarchy)
 		{
-			GameObject.FindGameObjectWithTag("store").SendMessage("prev_panel_rec", Weapon_Selection);
+			GameObject.FindGameObjectWithTag("store").SendMessage("set_prev_panel", Weapon_Selection);
 		}
 		if (level_selection_panel.activeInHierarchy)
 		{
-			GameObject.FindGameObjectWithTag("store").SendMessage("prev_panel_rec", level_selection_panel);
+			GameObject.FindGameObjectWithTag("store").SendMessage("set_prev_panel", level_selection_panel);
 		}
 	}
 

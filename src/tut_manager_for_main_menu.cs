@@ -122,6 +122,14 @@ public class tut_manager_for_main_menu : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Back from the store opened at the not-enough-coins step counts as its OK.
+	/// </summary>
+	public void nec_panel_back_pressed ()
+	{
+		not_enough_ok_pressed ();
+	}
+
+	/// <summary>
 	/// Reached through SendMessage from the weapon upgrade screen's back button.
 	/// </summary>
 	public void upgrade_panel_back_pressed ()

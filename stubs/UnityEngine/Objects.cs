@@ -299,6 +299,7 @@ namespace UnityEngine
 
 	public class HideInInspector : Attribute { }
 
+	[AttributeUsage (AttributeTargets.Field, AllowMultiple = true)]
 	public class Header : Attribute { public Header (string header) { } }
 
 	public class Range : Attribute { public Range (float min, float max) { } }
