@@ -39,6 +39,9 @@ namespace UnityEngine
 		/// <summary>Set by Application.Quit.</summary>
 		public static bool quit_requested;
 
+		/// <summary>Every object of the scene and the kept ones, active or not.</summary>
+		public static IEnumerable<GameObject> all_objects { get { return objects.ToList (); } }
+
 		public static void register_scene (string name, Action builder) { scenes.Add (new KeyValuePair<string, Action> (name, builder)); }
 
 		public static int scene_index (string name) { return scenes.FindIndex (s => s.Key == name); }
@@ -63,6 +66,7 @@ namespace UnityEngine
 				destroy_now (go);
 			}
 			active_scene = name;
+			Console.WriteLine ("scene: " + name);
 			List<GameObject> before = objects.ToList ();
 			loading = true;
 			try {
