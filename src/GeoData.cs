@@ -32,10 +32,10 @@ public class GeoData : MonoBehaviour
 			string result = www.downloadHandler.text;                                    
 			char[] spearator = {',',':','"' };
 			string[] countries_name = result.Split(spearator,System.StringSplitOptions.RemoveEmptyEntries);
-			// This takes the fourth non-empty token after splitting on commas, colons and quotes:
-			// the value of the second field, the country name. It depends on the field order of
-			// the response and throws if there are fewer than four tokens.
-			PlayerPrefs.SetString("which_country",countries_name[3]);
+			// This takes the fifth non-empty token after splitting on commas, colons and quotes.
+			// It depends on the field order of the response and throws if there are fewer than
+			// five tokens.
+			PlayerPrefs.SetString("which_country",countries_name[4]);
 		}
 	}
 }

@@ -246,9 +246,16 @@ namespace UnityEngine
 			return Math.Abs (d.x) <= s.x && Math.Abs (d.y) <= s.y && Math.Abs (d.z) <= s.z;
 		}
 
-		/// <summary>Slab test of the ray against the box; the distance of entry, or -1.</summary>
+		/// <summary>
+		/// Slab test of the ray against the box; the distance of entry, or -1. A ray that starts
+		/// inside the box does not hit it.
+		/// </summary>
 		internal float ray_distance (Vector3 origin, Vector3 direction)
 		{
+			Vector3 from_center = origin - transform.position;
+			if (Math.Abs (from_center.x) <= size.x / 2 && Math.Abs (from_center.y) <= size.y / 2 && Math.Abs (from_center.z) <= size.z / 2) {
+				return -1f;
+			}
 			float near = 0f, far = float.MaxValue;
 			float[] o = { origin.x, origin.y, origin.z }, d = { direction.x, direction.y, direction.z };
 			float[] c = { transform.position.x, transform.position.y, transform.position.z }, h = { size.x / 2, size.y / 2, size.z / 2 };
