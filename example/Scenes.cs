@@ -320,7 +320,7 @@ public static class Scenes
 			p.transform.position = new Vector3 (-5 + i * 10, 1.6f, 50);
 			return p.transform;
 		}).ToArray ();
-		es.soldier_prefabs = new[] { soldier (false), soldier (true) };
+		es.soldier_prefabs = new[] { soldier (false), soldier (true), rifleman () };
 
 		// Birds fly between the children of their container.
 		GameObject env = obj ("environment", null, "env");
@@ -370,6 +370,36 @@ public static class Scenes
 		GameObject bar = obj ("health_bar", s);
 		add<health_dis_controller> (bar).health_bar = add<Image> (bar);
 		ec.health_dis_contrl = bar;
+		return EngineLoop.make_prefab (s);
+	}
+
+	/// <summary>
+	/// Soldier prefab driven by an Animator and a navigation agent: it patrols (enemy_movement1),
+	/// takes cover when alerted and fires (enemy_attacking_1), and dies by enemy_damage.
+	/// </summary>
+	static GameObject rifleman ()
+	{
+		GameObject s = obj ("rifleman", null, "enemy_soldier");
+		add<Collider> (s).size = new Vector3 (1, 4, 1);
+		add<UnityEngine.AI.NavMeshAgent> (s);
+		Animator animator = add<Animator> (s);
+		foreach (var state in new[] { ("look_here_there", "look_here_there_tag"), ("idle_look", "idle_look_tag"), ("idle_pillar", "idle_for_pillar"), ("crouch", "firing_stand_tag"), ("start_fire_for_pillar", "firing_stand_tag") }) {
+			animator.add_state (state.Item1, state.Item2, 1.5f);
+		}
+		enemy_attacking_1 attack = add<enemy_attacking_1> (s);
+		attack.anim_controller = animator;
+		attack.stand = obj ("stand", s).transform;
+		attack.crouch = obj ("crouch", s).transform;
+		attack.prone = obj ("prone", s).transform;
+		attack.gun = obj ("rifle", s);
+		attack.bullet_fire_pos = attack.gun.transform;
+		GameObject bullet = obj ("rifle_bullet");
+		add<enemy_bullet_mover> (bullet);
+		attack.bullet_prefab = EngineLoop.make_prefab (bullet);
+		enemy_damage damage = add<enemy_damage> (s);
+		damage.blood_prefab = EngineLoop.make_prefab (obj ("rifleman_blood"));
+		damage.explosion_prefeb = EngineLoop.make_prefab (obj ("explosion"));
+		add<enemy_movement1> (s);
 		return EngineLoop.make_prefab (s);
 	}
 }

@@ -21,7 +21,8 @@ public class GunHanddle : MonoBehaviour
 
 	public void Shoot ()
 	{
-		if (!gui_script.can_fire || gui_script.Mode != InGameGUI.GameMode.Playing) {
+		// While a golden bullet flies, the rifle waits.
+		if (!gui_script.can_fire || gui_script.Mode != InGameGUI.GameMode.Playing || golden_effect_controller.is_golden_bullet) {
 			return;
 		}
 		Transform cam = Camera.main.transform;

@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	internal class http_get
+	public class http_get
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds (5) };
 		public static string server = Environment.GetEnvironmentVariable ("UNITY_STUB_SERVER") ?? "http://127.0.0.1:8000";
