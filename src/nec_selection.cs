@@ -59,7 +59,8 @@ public class nec_selection : MonoBehaviour
 		{
 			int num = ((GameObject.FindGameObjectWithTag("interactive_sound") != null) ? 1 : 0);
 		}
-		// prev_panel must be set through set_prev_panel before this runs, or the check throws.
+		// prev_panel must be set through set_prev_panel before this runs, or the check throws. A
+		// panel hidden when the store opened comes back.
 		if (prev_panel.activeInHierarchy)
 		{
 			base.gameObject.SetActive(value: false);
@@ -67,6 +68,7 @@ public class nec_selection : MonoBehaviour
 		else
 		{
 			base.gameObject.SetActive(value: false);
+			prev_panel.SetActive(true);
 		}
 	}
 

@@ -27,6 +27,7 @@ public static class host
 		}
 		typeof (infinite_object).GetField ("objCreated", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue (null, false);
 		game_data.Instance.set_ist_weapon_no (0);
+		game_data.Instance.ist_damage = game_data.Instance.ist_clip_size = 0;
 		PlayerPrefs.file = Path.GetTempFileName ();
 		PlayerPrefs.reload ();
 		foreach (var p in prefs) {
@@ -60,6 +61,7 @@ public static class host
 	public static InGameGUI level (int soldier_prefab = 0, int waves = 1, params (string key, int value)[] prefs)
 	{
 		fresh (prefs);
+		GameManager.level_no = 1;
 		EngineLoop.load_scene ("1");
 		enemy_spawner es = get<enemy_spawner> ("enemy_spawner");
 		es.soldier_prefabs = new[] { es.soldier_prefabs[soldier_prefab] };
