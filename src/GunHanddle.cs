@@ -38,7 +38,10 @@ public class GunHanddle : MonoBehaviour
 				return;
 			}
 			target.SendMessage ("damage_is", base_damage + game_data.Instance.ist_damage * 25f, SendMessageOptions.DontRequireReceiver);
-			target.SendMessage ("start_shooting", SendMessageOptions.DontRequireReceiver);
+			// The soldiers still standing are alerted below, once each.
+			if (target.tag != "enemy_soldier") {
+				target.SendMessage ("start_shooting", SendMessageOptions.DontRequireReceiver);
+			}
 		}
 		foreach (GameObject enemy in GameObject.FindGameObjectsWithTag ("enemy_soldier")) {
 			enemy.SendMessage ("start_shooting", SendMessageOptions.DontRequireReceiver);

@@ -62,11 +62,11 @@ public class InGameGUI : MonoBehaviour {
 	public GameObject rocket_launcher_obj;
 	public int total_level_rockets;
 
+	public static class GameMode { public const int Playing = 0; }
+
 	/// <summary>
 	/// 0 while playing, 1 while paused, 2 once the game-end delay has passed.
 	/// </summary>
-	public static class GameMode { public const int Playing = 0; }
-
 	[HideInInspector]
 	public int Mode = 0;
 
