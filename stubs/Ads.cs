@@ -20,11 +20,10 @@ public class Advertisements
 
 	public static Advertisements Instance { get { return instance; } }
 
-	static bool show (string what)
+	static void show (string what)
 	{
 		bool removed = PlayerPrefs.GetInt ("RemoveAds") == 1;
 		Console.WriteLine ("ads: " + what + (removed ? " not shown (ads removed)" : ""));
-		return !removed;
 	}
 
 	public void ShowBanner (BannerPosition position, BannerType type) { show ("banner " + type + " at " + position); }

@@ -76,9 +76,7 @@ namespace UnityEngine
 			}
 			foreach (GameObject go in objects.Except (before).Where (g => g.activeInHierarchy).ToList ()) {
 				foreach (Component c in go.components.ToList ()) {
-					if (go.activeInHierarchy) {
-						awake_and_enable (c);
-					}
+					awake_and_enable (c);
 				}
 			}
 			if (!first) {

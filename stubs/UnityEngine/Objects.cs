@@ -40,7 +40,7 @@ namespace UnityEngine
 		public static T Instantiate<T> (T original) where T : Object
 		{
 			GameObject source = original as GameObject;
-			return (T)(Object)EngineLoop.clone (source, source.transform.position, source.transform.rotation);
+			return Instantiate (original, source.transform.position, source.transform.rotation);
 		}
 
 		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object
