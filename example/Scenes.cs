@@ -109,6 +109,7 @@ public static class Scenes
 		rate_us_check rc = add<rate_us_check> (rate);
 		rc.icon = add<Image> (rate);
 		rc.more_Games = new Sprite { name = "more_games_icon" };
+		rc.rateus = new Sprite { name = "rate_us_icon" };
 		add<open_adv_games> (obj ("adv_games", m.main_menu_panel));
 		GameObject banner = obj ("custom_banner", m.main_menu_panel);
 		add<custom_banner> (banner).banners = row ("banner", banner, 3);

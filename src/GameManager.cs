@@ -115,8 +115,12 @@ public class GameManager : MonoBehaviour
     public void player_dead()
     {
         game_over = true;
-        // Status is set false before call_game_end so the fail sound is chosen.
-        is_game_status = false;
+        // Status is set false before call_game_end so the fail sound is chosen; a mission already
+        // ended keeps its result.
+        if (!game_end_called)
+        {
+            is_game_status = false;
+        }
         call_game_end();
     }
 

@@ -36,8 +36,8 @@ public class inventory : MonoBehaviour
 	public void fill_bar()
 	{
 		int current_upgrade = PlayerPrefs.GetInt (weapon_name);
-		// Each level fills a quarter of the bar, so level 2 shows 0.5 and level 4 fills it.
-		bar_image.fillAmount = current_upgrade * 0.25f;
+		// Each level fills 1/final_value of the bar, so the last level fills it.
+		bar_image.fillAmount = (float)current_upgrade / final_value;
 
 		if(current_upgrade<final_value)
 		{

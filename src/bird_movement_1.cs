@@ -121,6 +121,7 @@ public class bird_movement_1 : MonoBehaviour
             // waypoints.
             if (animation_number == 4)
             {
+                player_killed = false;
                 next_pt();
             }
             anim.CrossFade(animations[animation_number], 0.01f);

@@ -158,9 +158,9 @@ public class enemy_attacking_1: MonoBehaviour{
 			speed = distance;
 			this.can_run = true;
 		} else {
-			gun.transform.position = stand.transform.position;
-			gun.transform.rotation = stand.transform.rotation;
-			gun.transform.localScale = stand.transform.localScale;
+			gun.transform.position = prone.transform.position;
+			gun.transform.rotation = prone.transform.rotation;
+			gun.transform.localScale = prone.transform.localScale;
 			anim_controller.SetBool("prone", true);
 			speed = distance;
 			this.can_run = true;

@@ -57,8 +57,8 @@ public class enemy_movement1 : MonoBehaviour
     private target_properties target_pro_script;
     private int fifteen_times_pillar;
     /// <summary>
-    /// Nothing in this class clears it, so the run to a pillar's second spot is set up only the
-    /// first time pillar_bool becomes true.
+    /// Set once the run to a pillar's second spot is set up; cleared when the soldier leaves the
+    /// pillar, so the next pillar gets its own run.
     /// </summary>
     private bool one_time;
     private bool pillar_check;
@@ -171,7 +171,7 @@ public class enemy_movement1 : MonoBehaviour
         {
             counter_firing_mode = 0;
 
-            if (Vector3.Distance(transform.position, target_point_firing) <= 1.0f && !crouching)
+            if (Vector3.Distance(transform.position, target_point_firing) <= 1.0f && !crouching && target_transform_for_firing != null)
             {
                 navmesh.ResetPath();
                 navmesh.Stop();
@@ -279,6 +279,8 @@ public class enemy_movement1 : MonoBehaviour
             // dest_positions for the next cover point.
             navmesh.speed = 4;
             pillar_bool = false;
+            one_time = false;
+            pillar_check = false;
             dest_positions_script.get_random_position_for_firing(this, recieve_pos_firing);
 
         }

@@ -11,9 +11,9 @@ public class fake_loading : MonoBehaviour {
 	void OnEnable(){
 		AssignImage(gameObject);
 		originalTime = timeToLoad;
-		// The stored fake_loading_time_factor overrides the 5-second default. If it is unset it is
-		// 0, and the bar completes on the first Update.
-		originalTime = PlayerPrefs.GetFloat("fake_loading_time_factor");
+		// The stored fake_loading_time_factor overrides the 5-second default, which stays when it
+		// is unset.
+		originalTime = PlayerPrefs.GetFloat("fake_loading_time_factor", timeToLoad);
 		timeToLoad = 0;
 	}
 	public void AssignImage(GameObject loadImageFrom)

@@ -51,11 +51,10 @@ public class game_starter : MonoBehaviour
             GameManager.level_no = level_no;
         }
         GameManager.level_no = level_no;
-        // The check uses the level's own slot, but the spawned environment is a random entry from
-        // index 1 to the last, placed at the level's position.
+        // The level's own environment is spawned at the level's position.
         if (env_array[level_no] != null)
         {
-            Instantiate(env_array[Random.Range(1, env_array.Length)], env_array_pos[level_no].position, env_array_pos[level_no].rotation);
+            Instantiate(env_array[level_no], env_array_pos[level_no].position, env_array_pos[level_no].rotation);
 
 
         }

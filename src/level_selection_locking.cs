@@ -40,10 +40,14 @@ public class level_selection_locking : MonoBehaviour {
 			if (levelIndex <= levelsLocked) 
 			{
 				unlocked_levels [levelIndex].SetActive (true);
-				if (levels_unlocked == levelIndex) 
+				if (levelsLocked == levelIndex) 
 				{
-					// Only the button whose index equals the saved count plays its animation.
+					// Only the mission's last open button plays its animation.
 					unlocked_levels[levelIndex].GetComponent<Animation> ().enabled = true;
+				}
+				else
+				{
+					unlocked_levels[levelIndex].GetComponent<Animation> ().enabled = false;
 				}
 
 			}

@@ -33,6 +33,11 @@ public class popup_scaling : MonoBehaviour {
     public GameObject[] next_obj;
 
     private bool once;
+    /// <summary>
+    /// Set when sound_end_effect has been spawned for this showing; kept apart from once so the
+    /// next_obj activation still runs.
+    /// </summary>
+    private bool effect_spawned;
 
     private Vector3 start_scale;
     private Vector3 final_scale;
@@ -55,6 +60,7 @@ public class popup_scaling : MonoBehaviour {
             return;
 
         once = false;
+        effect_spawned = false;
         if(next_obj.Length > 0)
         {
             foreach(GameObject obj in next_obj)
@@ -72,13 +78,16 @@ public class popup_scaling : MonoBehaviour {
            transform.localScale = new Vector3(initial_scale_factor,initial_scale_factor,initial_scale_factor);
            incrementStep = 0;
 
+           // Stored so Update can finish the growth in the clip's length, muted or not; a 2 s
+           // clip gives about 2 s of growth.
+           if(is_sound_depended)
+           {
+                sound_time = hit_sound.length;
+           }
            if(is_sound_depended && !GameManager1.isSoundMute)
            {
                 sound_player = GetComponent<AudioSource>();
                 sound_player.PlayOneShot(hit_sound,1f);
-                // Stored so Update can finish the growth in the clip's length; a 2 s clip gives
-                // about 2 s of growth.
-                sound_time = hit_sound.length;
                 once = false;
            }
         }
@@ -99,11 +108,14 @@ public class popup_scaling : MonoBehaviour {
            transform.localScale = new Vector3(initial_scale_factor,initial_scale_factor,initial_scale_factor);
            incrementStep = 0;
 
+           if(is_sound_depended)
+           {
+                sound_time = hit_sound.length;
+           }
            if(is_sound_depended && !GameManager1.isSoundMute)
            {
                 sound_player = GetComponent<AudioSource>();
                 sound_player.PlayOneShot(hit_sound,1f);
-                sound_time = hit_sound.length;
            }
         }
     }
@@ -148,9 +160,9 @@ public class popup_scaling : MonoBehaviour {
             // Dividing by the clip length makes the step hit 1 when the sound ends. With a 2 s
             // clip the 0.3 mark comes at 0.6 s.
             incrementStep += Time.deltaTime/sound_time;
-            if(incrementStep >= 0.3f && !once)
+            if(incrementStep >= 0.3f && !effect_spawned)
             {
-                once = true;
+                effect_spawned = true;
                Instantiate(sound_end_effect,
                         
                                         new Vector3  (transform.position.x,transform.position.y,instantiate_z_pos),

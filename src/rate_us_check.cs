@@ -43,6 +43,9 @@ public class rate_us_check : MonoBehaviour
 			Button btn = GetComponent<Button> ();
 			btn.onClick.RemoveAllListeners ();
 			btn.onClick.AddListener (call_listner);
+			if (icon) {
+				icon.sprite = rateus;
+			}
 		}
 	}
 

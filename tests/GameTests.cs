@@ -36,8 +36,12 @@ public class GameTests
 		foreach (GameObject s in soldiers ()) {
 			s.SendMessage ("die_with_air_strike");
 		}
+		// The player dies within the 0.4 s before the end message: the win stands.
+		Assert.True (until (() => host.output.ToString ().Contains ("sound: mission_accomplished"), 30));
+		host.send ("Player", "kill_the_player");
 		EngineLoop.frames (60);
 		Assert.True (host.find ("level_success_panel").activeSelf);
+		Assert.False (host.find ("level_fail_panel").activeSelf);
 		Assert.Equal (2, PlayerPrefs.GetInt ("levels_unlocked"));
 		int earned = int.Parse (host.find ("success_coins").GetComponent<Text> ().text);
 		Assert.Contains (earned, new[] { 60, 80, 100 });
@@ -161,9 +165,12 @@ public class GameTests
 	{
 		host.level (2);
 		GameObject rifleman = soldiers ()[0];
+		// Before any cover point is given, patrolling near the world origin is no cover arrival.
+		rifleman.transform.position = Vector3.zero;
 		Vector3 start = rifleman.transform.position;
 		EngineLoop.frames (60);
 		Assert.NotEqual (start, rifleman.transform.position);
+		Assert.Empty (EngineLoop.errors);
 		// A missed shot alerts them: they run to cover and fire at the player.
 		Camera.main.transform.LookAt (Camera.main.transform.position + Vector3.up);
 		host.send ("Player", "shoot_pressed");
@@ -174,6 +181,32 @@ public class GameTests
 		Assert.Equal ("dead_soldier", rifleman.tag);
 		Assert.Contains ("sound: enemy_die", host.output.ToString ());
 		Assert.Equal (1, GameManager.soldier_killed);
+	}
+
+	[Fact]
+	public void riflemen_fire_from_the_second_spot_of_every_pillar_they_take ()
+	{
+		host.level (2);
+		GameObject rifleman = soldiers ()[0];
+		Transform[] spots = host.get<dest_positions> ("dest_pos").dest_pos.Select (cover => {
+			target_properties pillar = cover.GetComponent<target_properties> ();
+			pillar.is_blocker = false;
+			pillar.is_pillar = true;
+			pillar.pillar_new_destination = new GameObject ("spot").transform;
+			pillar.pillar_new_destination.position = cover.position + new Vector3 (0, 0, -1.5f);
+			return pillar.pillar_new_destination;
+		}).ToArray ();
+		Camera.main.transform.LookAt (Camera.main.transform.position + Vector3.up);
+		host.send ("Player", "shoot_pressed");
+		Transform firing_at () {
+			if (!rifleman.GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0).IsTag ("firing_stand_tag")) {
+				return null;
+			}
+			return spots.FirstOrDefault (s => Vector3.Distance (rifleman.transform.position, s.position) < 2);
+		}
+		Assert.True (until (() => firing_at () != null, 60 * 30));
+		Transform first = firing_at ();
+		Assert.True (until (() => firing_at () != null && firing_at () != first, 60 * 30));
 	}
 
 	[Fact]

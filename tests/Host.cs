@@ -50,8 +50,14 @@ public static class host
 	public static void menu (params (string key, int value)[] prefs)
 	{
 		fresh (prefs);
+		load_menu ();
+	}
+
+	/// <summary>Preload, run until the fake loading bar has opened the menu.</summary>
+	public static void load_menu ()
+	{
 		EngineLoop.load_scene ("preload");
-		for (int i = 0; i < 100 && EngineLoop.active_scene != "main_menu"; i++) {
+		for (int i = 0; i < 600 && EngineLoop.active_scene != "main_menu"; i++) {
 			EngineLoop.frame ();
 		}
 		EngineLoop.frames (2);

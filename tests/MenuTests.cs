@@ -22,8 +22,7 @@ public class MenuTests
 	{
 		host.fresh ();
 		using (var server = host.serve ("{\"country_code\":\"US\",\"country_name\":\"United States\",\"city\":\"Springfield\"}")) {
-			EngineLoop.load_scene ("preload");
-			EngineLoop.frames (30);
+			host.load_menu ();
 			Assert.Equal ("United States", PlayerPrefs.GetString ("which_country"));
 			// The first start outside the gated country asks for the language.
 			Assert.True (host.find ("languages_panel").activeSelf);
@@ -177,6 +176,25 @@ public class MenuTests
 		Assert.True (EngineLoop.quit_requested == false && host.find ("rate_us_panel").activeSelf);
 		host.send ("menu", "yes_or_no", 0);
 		Assert.True (EngineLoop.quit_requested);
+	}
+
+	[Fact]
+	public void a_sound_paced_popup_grows_for_the_clip_length_even_muted_then_shows_its_buttons ()
+	{
+		host.menu ();
+		popup_scaling popup = host.get<popup_scaling> ("popup");
+		popup.is_sound_depended = true;
+		popup.hit_sound = new AudioClip { length = 1 };
+		popup.gameObject.AddComponent<AudioSource> ();
+		popup.sound_end_effect = EngineLoop.make_prefab (new GameObject ("sound_end"));
+		GameManager1.isSoundMute = true;
+		host.send ("menu", "exit_rate");
+		host.send ("menu", "yes_or_no", 1);
+		EngineLoop.frames (2);
+		Assert.False (host.find ("popup_buttons").activeSelf);
+		EngineLoop.frames (70);
+		Assert.True (host.find ("popup_buttons").activeSelf);
+		Assert.Contains (EngineLoop.all_objects, g => g.name == "sound_end");
 	}
 
 	[Fact]
