@@ -74,19 +74,14 @@ public class main_menu_1 : MonoBehaviour
 		// Runs first so that keys read later (yes_no_rate_us, rate_us_pressed, total_coins)
 		// already hold their defaults.
 		set_player_prefs();
-		tutorials.SetActive(value: true);
-		GameObject[] array = sound_buttons;
-		GameObject[] array2 = array;
-		foreach (GameObject gameObject in array2)
+		tutorials.SetActive(true);
+		foreach (GameObject button in sound_buttons)
 		{
-			gameObject.SetActive(value: false);
+			button.SetActive(false);
 		}
-		array = music_buttons;
-		GameObject[] array3 = array;
-		GameObject[] array4 = array3;
-		foreach (GameObject gameObject2 in array4)
+		foreach (GameObject button in music_buttons)
 		{
-			gameObject2.SetActive(value: false);
+			button.SetActive(false);
 		}
 		// "yes" means muted. A missing key reads as an empty string, so a first launch starts
 		// unmuted. Index 1 is the muted button and index 0 the unmuted one, so each array needs at
@@ -94,26 +89,22 @@ public class main_menu_1 : MonoBehaviour
 		if (PlayerPrefs.GetString("Music") == "yes")
 		{
 			isMusicMute = true;
-			array = music_buttons;
-			array[1].SetActive(value: true);
+			music_buttons[1].SetActive(true);
 		}
 		else
 		{
 			isMusicMute = false;
-			array = music_buttons;
-			array[0].SetActive(value: true);
+			music_buttons[0].SetActive(true);
 		}
 		if (PlayerPrefs.GetString("Sound") == "yes")
 		{
 			isSoundMute = true;
-			array = sound_buttons;
-			array[1].SetActive(value: true);
+			sound_buttons[1].SetActive(true);
 		}
 		else
 		{
 			isSoundMute = false;
-			array = sound_buttons;
-			array[0].SetActive(value: true);
+			sound_buttons[0].SetActive(true);
 		}
 		if (!PlayerPrefs.HasKey("levels_unlocked"))
 		{
@@ -125,8 +116,8 @@ public class main_menu_1 : MonoBehaviour
 		if (GameManager1.make_weapon_selection)
 		{
 			GameManager1.make_weapon_selection = false;
-			main_menu_panel.SetActive(value: false);
-			level_selection_panel.SetActive(value: true);
+			main_menu_panel.SetActive(false);
+			level_selection_panel.SetActive(true);
 		}
 		else if (PlayerPrefs.GetString("which_country") != "Pakistan" || preloadingscene.ignore_country)
 		{
@@ -135,36 +126,34 @@ public class main_menu_1 : MonoBehaviour
 			if (!PlayerPrefs.HasKey("language_selected"))
 			{
 				PlayerPrefs.SetInt("language_selected", 1);
-				languages_panel.SetActive(value: true);
-				main_menu_panel.SetActive(value: false);
+				languages_panel.SetActive(true);
+				main_menu_panel.SetActive(false);
 			}
 			else
 			{
-				languages_panel.SetActive(value: false);
-				main_menu_panel.SetActive(value: true);
+				languages_panel.SetActive(false);
+				main_menu_panel.SetActive(true);
 			}
 		}
 		else
 		{
-			languages_panel.SetActive(value: false);
-			main_menu_panel.SetActive(value: true);
+			languages_panel.SetActive(false);
+			main_menu_panel.SetActive(true);
 		}
 		// ads_obj can stay null here. remove_ads looks it up again before use.
 		if (GameObject.FindGameObjectWithTag("ads_obj") != null)
 		{
 			ads_obj = GameObject.FindGameObjectWithTag("ads_obj");
 		}
-		// -1 is SleepTimeout.NeverSleep, which keeps the screen on while the menu is open.
-		Screen.sleepTimeout = -1;
+		// Keeps the screen on while the menu is open.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
 		mission_no = 0;
 		// Refreshes every show_values in the scene after set_player_prefs has filled in any
 		// missing keys.
-		show_values[] array5 = UnityEngine.Object.FindObjectsOfType(typeof(show_values)) as show_values[];
-		show_values[] array6 = array5;
-		foreach (show_values show_values2 in array6)
+		foreach (show_values balance in FindObjectsOfType(typeof(show_values)) as show_values[])
 		{
-			show_values2.show();
+			balance.show();
 		}
 	}
 
@@ -174,8 +163,8 @@ public class main_menu_1 : MonoBehaviour
 		// The new id is saved before the change is announced, so the manager reads the chosen
 		// language.
 		Language_Changer_Manager.Instance.language_has_been_changed();
-		languages_panel.SetActive(value: false);
-		main_menu_panel.SetActive(value: true);
+		languages_panel.SetActive(false);
+		main_menu_panel.SetActive(true);
 		// SendMessage requires a receiver by default, so a script on the main camera must handle
 		// "Click" or Unity logs an error.
 		Camera.main.SendMessage("Click");
@@ -183,8 +172,8 @@ public class main_menu_1 : MonoBehaviour
 
 	public void language_change()
 	{
-		languages_panel.SetActive(value: true);
-		main_menu_panel.SetActive(value: false);
+		languages_panel.SetActive(true);
+		main_menu_panel.SetActive(false);
 		Camera.main.SendMessage("Click");
 	}
 
@@ -194,16 +183,16 @@ public class main_menu_1 : MonoBehaviour
 		{
 			GameObject.FindGameObjectWithTag("tut_manager_for_main_menu").SendMessage("play_btn_pressed");
 		}
-		main_menu_panel.SetActive(value: false);
-		adv_panel.SetActive(value: false);
-		level_selection_panel.SetActive(value: true);
+		main_menu_panel.SetActive(false);
+		adv_panel.SetActive(false);
+		level_selection_panel.SetActive(true);
 		Camera.main.SendMessage("Click");
 		// The anim objects are hidden once the main menu is left.
 		if (anim.Length != 0)
 		{
 			Array.ForEach(anim, delegate(GameObject a)
 			{
-				a.SetActive(value: false);
+				a.SetActive(false);
 			});
 		}
 	}
@@ -214,21 +203,21 @@ public class main_menu_1 : MonoBehaviour
 		{
 			GameObject.FindGameObjectWithTag("tut_manager_for_main_menu").SendMessage("Setting_Btn_Menu");
 		}
-		main_menu_panel.SetActive(value: false);
-		setting_menu_panel.SetActive(value: true);
+		main_menu_panel.SetActive(false);
+		setting_menu_panel.SetActive(true);
 		Camera.main.SendMessage("Click");
 		if (anim.Length != 0)
 		{
 			Array.ForEach(anim, delegate(GameObject a)
 			{
-				a.SetActive(value: false);
+				a.SetActive(false);
 			});
 		}
 	}
 
 	public void show_pop_up()
 	{
-		rate_us_panel.SetActive(value: true);
+		rate_us_panel.SetActive(true);
 	}
 
 	/// <summary>
@@ -239,7 +228,7 @@ public class main_menu_1 : MonoBehaviour
 	{
 		if (!once && PlayerPrefs.GetInt("yes_no_rate_us") == -1)
 		{
-			want_to_rate.SetActive(value: true);
+			want_to_rate.SetActive(true);
 			once = true;
 		}
 		else if (PlayerPrefs.GetInt("yes_no_rate_us") == 1)
@@ -259,13 +248,13 @@ public class main_menu_1 : MonoBehaviour
 	{
 		if (temp == 1)
 		{
-			want_to_rate.SetActive(value: false);
+			want_to_rate.SetActive(false);
 			PlayerPrefs.SetInt("yes_no_rate_us", 1);
 			show_pop_up();
 		}
 		else if (temp == 0)
 		{
-			want_to_rate.SetActive(value: false);
+			want_to_rate.SetActive(false);
 			PlayerPrefs.SetInt("yes_no_rate_us", 0);
 			Application.Quit();
 		}
@@ -276,7 +265,7 @@ public class main_menu_1 : MonoBehaviour
 		// The rate panel shows while rate_us_pressed is still at its default of 0.
 		if (PlayerPrefs.GetInt("rate_us_pressed") == 0)
 		{
-			rate_us_panel.SetActive(value: true);
+			rate_us_panel.SetActive(true);
 		}
 		else
 		{
@@ -310,31 +299,28 @@ public class main_menu_1 : MonoBehaviour
 		level_no = level_no_pressed;
 		level_no += mission_no * 20;
 		GameManager.level_no = level_no;
-		level_selection_panel.SetActive(value: false);
-		Weapon_Selection.SetActive(value: true);
+		level_selection_panel.SetActive(false);
+		Weapon_Selection.SetActive(true);
 		Camera.main.SendMessage("Click");
 	}
 
 	public void back_of_level_selection_pressed()
 	{
-		level_selection_panel.SetActive(value: false);
-		main_menu_panel.SetActive(value: true);
+		level_selection_panel.SetActive(false);
+		main_menu_panel.SetActive(true);
 		Camera.main.SendMessage("Click");
 	}
 
 	public void music_clicked_on(GameObject button_clicked)
 	{
 		// Every music button is hidden first so that exactly one stays visible afterwards.
-		GameObject[] array = music_buttons;
-		GameObject[] array2 = array;
-		foreach (GameObject gameObject in array2)
+		foreach (GameObject button in music_buttons)
 		{
-			gameObject.SetActive(value: false);
+			button.SetActive(false);
 		}
 		Camera.main.SendMessage("Click");
 		isMusicMute = false;
-		array = music_buttons;
-		array[0].SetActive(value: true);
+		music_buttons[0].SetActive(true);
 		// "no" stores the unmuted state. GameManager1 receives the same value for the current
 		// session.
 		PlayerPrefs.SetString("Music", "no");
@@ -343,17 +329,13 @@ public class main_menu_1 : MonoBehaviour
 
 	public void music_clicked_off(GameObject button_clicked)
 	{
-		GameObject[] array = music_buttons;
-		GameObject[] array2 = array;
-		GameObject[] array3 = array2;
-		foreach (GameObject gameObject in array3)
+		foreach (GameObject button in music_buttons)
 		{
-			gameObject.SetActive(value: false);
+			button.SetActive(false);
 		}
 		Camera.main.SendMessage("Click");
 		isMusicMute = true;
-		array = music_buttons;
-		array[1].SetActive(value: true);
+		music_buttons[1].SetActive(true);
 		PlayerPrefs.SetString("Music", "yes");
 		GameManager1.isMusicMute = true;
 	}
@@ -364,16 +346,13 @@ public class main_menu_1 : MonoBehaviour
 		{
 			GameObject.FindGameObjectWithTag("tut_manager_for_main_menu").SendMessage("Setting_Sound_Clicked");
 		}
-		GameObject[] array = sound_buttons;
-		GameObject[] array2 = array;
-		foreach (GameObject gameObject in array2)
+		foreach (GameObject button in sound_buttons)
 		{
-			gameObject.SetActive(value: false);
+			button.SetActive(false);
 		}
 		Camera.main.SendMessage("Click");
 		isSoundMute = false;
-		array = sound_buttons;
-		array[0].SetActive(value: true);
+		sound_buttons[0].SetActive(true);
 		PlayerPrefs.SetString("Sound", "no");
 		GameManager1.isSoundMute = false;
 	}
@@ -384,16 +363,13 @@ public class main_menu_1 : MonoBehaviour
 		{
 			GameObject.FindGameObjectWithTag("tut_manager_for_main_menu").SendMessage("Setting_Sound_Clicked");
 		}
-		GameObject[] array = sound_buttons;
-		GameObject[] array2 = array;
-		foreach (GameObject gameObject in array2)
+		foreach (GameObject button in sound_buttons)
 		{
-			gameObject.SetActive(value: false);
+			button.SetActive(false);
 		}
 		Camera.main.SendMessage("Click");
 		isSoundMute = true;
-		array = sound_buttons;
-		array[1].SetActive(value: true);
+		sound_buttons[1].SetActive(true);
 		PlayerPrefs.SetString("Sound", "yes");
 		GameManager1.isSoundMute = true;
 	}
@@ -404,21 +380,17 @@ public class main_menu_1 : MonoBehaviour
 		{
 			GameObject.FindGameObjectWithTag("tut_manager_for_main_menu").SendMessage("back_btn_of_setting");
 		}
-		setting_menu_panel.SetActive(value: false);
-		main_menu_panel.SetActive(value: true);
+		setting_menu_panel.SetActive(false);
+		main_menu_panel.SetActive(true);
 		Camera.main.SendMessage("Click");
 	}
 
 	public void show_ads()
 	{
-		GameObject gameObject = ads_obj;
-		int num = ((gameObject != null) ? 1 : 0);
 	}
 
 	public void show_ads_dev()
 	{
-		GameObject gameObject = ads_obj;
-		int num = ((gameObject != null) ? 1 : 0);
 	}
 
 	public void open_more_games1()
@@ -440,8 +412,8 @@ public class main_menu_1 : MonoBehaviour
 	public void open_store_panel()
 	{
 		Camera.main.SendMessage("Click");
-		adv_panel.SetActive(value: false);
-		store_panel.SetActive(value: true);
+		adv_panel.SetActive(false);
+		store_panel.SetActive(true);
 		if (main_menu_panel.activeInHierarchy)
 		{
 			GameObject.FindGameObjectWithTag("store").SendMessage("set_prev_panel", main_menu_panel);
@@ -463,8 +435,8 @@ public class main_menu_1 : MonoBehaviour
 	public void open_store_panel_play()
 	{
 		Camera.main.SendMessage("Click");
-		adv_panel.SetActive(value: false);
-		store_panel_play.SetActive(value: true);
+		adv_panel.SetActive(false);
+		store_panel_play.SetActive(true);
 		if (main_menu_panel.activeInHierarchy)
 		{
 			GameObject.FindGameObjectWithTag("store").SendMessage("set_prev_panel", main_menu_panel);
@@ -503,7 +475,7 @@ public class main_menu_1 : MonoBehaviour
 		{
 			GameObject.FindGameObjectWithTag("tut_manager_for_main_menu").SendMessage("not_enough_ok_pressed");
 		}
-		not_enough_coin_panel.SetActive(value: false);
+		not_enough_coin_panel.SetActive(false);
 		Camera.main.SendMessage("Click");
 	}
 
@@ -514,7 +486,7 @@ public class main_menu_1 : MonoBehaviour
 
 	public void share_game()
 	{
-		(UnityEngine.Object.FindObjectOfType(typeof(Share)) as Share).share_game();
+		(FindObjectOfType(typeof(Share)) as Share).share_game();
 	}
 
 	/// <summary>
@@ -578,35 +550,35 @@ public class main_menu_1 : MonoBehaviour
 	{
 		if (ad_is == "unity")
 		{
-			Advertisements.Instance.ShowInterstitial(GleyMobileAds.SupportedAdvertisers.Unity, null);
+			Advertisements.Instance.ShowInterstitial(GleyMobileAds.SupportedAdvertisers.Unity);
 			return;
 		}
 		if (ad_is == "chartboost")
 		{
-			Advertisements.Instance.ShowInterstitial(GleyMobileAds.SupportedAdvertisers.Chartboost, null);
+			Advertisements.Instance.ShowInterstitial(GleyMobileAds.SupportedAdvertisers.Chartboost);
 			return;
 		}
 		if (ad_is == "admob")
 		{
-			Advertisements.Instance.ShowInterstitial(GleyMobileAds.SupportedAdvertisers.Admob, null);
+			Advertisements.Instance.ShowInterstitial(GleyMobileAds.SupportedAdvertisers.Admob);
 			return;
 		}
 		if (ad_is == "facebook")
 		{
-			Advertisements.Instance.ShowInterstitial(GleyMobileAds.SupportedAdvertisers.Facebook, null);
+			Advertisements.Instance.ShowInterstitial(GleyMobileAds.SupportedAdvertisers.Facebook);
 			return;
 		}
 		if (ad_is == "heyzap")
 		{
-			Advertisements.Instance.ShowInterstitial(GleyMobileAds.SupportedAdvertisers.Heyzap, null);
+			Advertisements.Instance.ShowInterstitial(GleyMobileAds.SupportedAdvertisers.Heyzap);
 			return;
 		}
 		if (ad_is == "applovin")
 		{
-			Advertisements.Instance.ShowInterstitial(GleyMobileAds.SupportedAdvertisers.AppLovin, null);
+			Advertisements.Instance.ShowInterstitial(GleyMobileAds.SupportedAdvertisers.AppLovin);
 			return;
 		}
-		Advertisements.Instance.ShowInterstitial((UnityEngine.Events.UnityAction)null);
+		Advertisements.Instance.ShowInterstitial();
 	}
 
 	public void Show_Banner()

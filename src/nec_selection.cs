@@ -51,23 +51,19 @@ public class nec_selection : MonoBehaviour
 		{
 			GameObject.FindGameObjectWithTag("tut_manager_for_main_menu").SendMessage("nec_panel_back_pressed");
 		}
-		if ((bool)Camera.main)
+		if (Camera.main)
 		{
 			Camera.main.SendMessage("Click2");
-		}
-		else
-		{
-			int num = ((GameObject.FindGameObjectWithTag("interactive_sound") != null) ? 1 : 0);
 		}
 		// prev_panel must be set through set_prev_panel before this runs, or the check throws. A
 		// panel hidden when the store opened comes back.
 		if (prev_panel.activeInHierarchy)
 		{
-			base.gameObject.SetActive(value: false);
+			gameObject.SetActive(false);
 		}
 		else
 		{
-			base.gameObject.SetActive(value: false);
+			gameObject.SetActive(false);
 			prev_panel.SetActive(true);
 		}
 	}
@@ -84,13 +80,9 @@ public class nec_selection : MonoBehaviour
 	{
 		// off_animation runs one second after the purchase call.
 		Invoke("off_animation", 1f);
-		if ((bool)Camera.main)
+		if (Camera.main)
 		{
 			Camera.main.SendMessage("Coin");
-		}
-		else
-		{
-			int num = ((GameObject.FindGameObjectWithTag("interactive_sound") != null) ? 1 : 0);
 		}
 		Debug.Log("pack one");
 		if (ads_obj == null)
@@ -99,7 +91,7 @@ public class nec_selection : MonoBehaviour
 		}
 		if (ads_obj != null)
 		{
-			ads_obj.SendMessage("get_callback_gameobject", base.gameObject);
+			ads_obj.SendMessage("get_callback_gameobject", gameObject);
 			// Pack buttons one to six map to buy_cash_pack_1 through buy_cash_pack_6.
 			ads_obj.SendMessage("buy_cash_pack_1");
 		}
@@ -108,13 +100,9 @@ public class nec_selection : MonoBehaviour
 	public void buy_coins_pack_two()
 	{
 		Invoke("off_animation", 1f);
-		if ((bool)Camera.main)
+		if (Camera.main)
 		{
 			Camera.main.SendMessage("Coin");
-		}
-		else
-		{
-			int num = ((GameObject.FindGameObjectWithTag("interactive_sound") != null) ? 1 : 0);
 		}
 		Debug.Log("pack two");
 		if (ads_obj == null)
@@ -123,7 +111,7 @@ public class nec_selection : MonoBehaviour
 		}
 		if (ads_obj != null)
 		{
-			ads_obj.SendMessage("get_callback_gameobject", base.gameObject);
+			ads_obj.SendMessage("get_callback_gameobject", gameObject);
 			ads_obj.SendMessage("buy_cash_pack_2");
 		}
 	}
@@ -131,13 +119,9 @@ public class nec_selection : MonoBehaviour
 	public void buy_coins_pack_three()
 	{
 		Invoke("off_animation", 1f);
-		if ((bool)Camera.main)
+		if (Camera.main)
 		{
 			Camera.main.SendMessage("Coin");
-		}
-		else
-		{
-			int num = ((GameObject.FindGameObjectWithTag("interactive_sound") != null) ? 1 : 0);
 		}
 		Debug.Log("pack three");
 		if (ads_obj == null)
@@ -146,7 +130,7 @@ public class nec_selection : MonoBehaviour
 		}
 		if (ads_obj != null)
 		{
-			ads_obj.SendMessage("get_callback_gameobject", base.gameObject);
+			ads_obj.SendMessage("get_callback_gameobject", gameObject);
 			ads_obj.SendMessage("buy_cash_pack_3");
 		}
 	}
@@ -154,13 +138,9 @@ public class nec_selection : MonoBehaviour
 	public void buy_coins_pack_fourth()
 	{
 		Invoke("off_animation", 1f);
-		if ((bool)Camera.main)
+		if (Camera.main)
 		{
 			Camera.main.SendMessage("Coin");
-		}
-		else
-		{
-			int num = ((GameObject.FindGameObjectWithTag("interactive_sound") != null) ? 1 : 0);
 		}
 		Debug.Log("pack fourth");
 		if (ads_obj == null)
@@ -169,7 +149,7 @@ public class nec_selection : MonoBehaviour
 		}
 		if (ads_obj != null)
 		{
-			ads_obj.SendMessage("get_callback_gameobject", base.gameObject);
+			ads_obj.SendMessage("get_callback_gameobject", gameObject);
 			ads_obj.SendMessage("buy_cash_pack_4");
 		}
 	}
@@ -177,13 +157,9 @@ public class nec_selection : MonoBehaviour
 	public void buy_coins_pack_fifth()
 	{
 		Invoke("off_animation", 1f);
-		if ((bool)Camera.main)
+		if (Camera.main)
 		{
 			Camera.main.SendMessage("Coin");
-		}
-		else
-		{
-			int num = ((GameObject.FindGameObjectWithTag("interactive_sound") != null) ? 1 : 0);
 		}
 		Debug.Log("pack fifth");
 		if (ads_obj == null)
@@ -192,7 +168,7 @@ public class nec_selection : MonoBehaviour
 		}
 		if (ads_obj != null)
 		{
-			ads_obj.SendMessage("get_callback_gameobject", base.gameObject);
+			ads_obj.SendMessage("get_callback_gameobject", gameObject);
 			ads_obj.SendMessage("buy_cash_pack_5");
 		}
 	}
@@ -200,13 +176,9 @@ public class nec_selection : MonoBehaviour
 	public void buy_coins_pack_sixth()
 	{
 		Invoke("off_animation", 1f);
-		if ((bool)Camera.main)
+		if (Camera.main)
 		{
 			Camera.main.SendMessage("Coin");
-		}
-		else
-		{
-			int num = ((GameObject.FindGameObjectWithTag("interactive_sound") != null) ? 1 : 0);
 		}
 		Debug.Log("pack sixth");
 		if (ads_obj == null)
@@ -215,7 +187,7 @@ public class nec_selection : MonoBehaviour
 		}
 		if (ads_obj != null)
 		{
-			ads_obj.SendMessage("get_callback_gameobject", base.gameObject);
+			ads_obj.SendMessage("get_callback_gameobject", gameObject);
 			ads_obj.SendMessage("buy_cash_pack_6");
 		}
 	}
@@ -232,7 +204,7 @@ public class nec_selection : MonoBehaviour
 		}
 		for (int j = 0; j < pack_price_text_fields.Length; j++)
 		{
-			pack_price_text_fields[j].text = buy_prices[j].ToString();
+			pack_price_text_fields[j].text = buy_prices[j];
 		}
 		if (ads_obj == null)
 		{
