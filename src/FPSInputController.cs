@@ -21,7 +21,6 @@ public class FPSInputController : MonoBehaviour
 		gunHanddle = GetComponent<GunHanddle>();
 	}
 	void Update () {
-		var mode = gui_script.Mode;
 	}
 
 	private InGameGUI gui_script;

@@ -30,7 +30,7 @@ public class GunHanddle : MonoBehaviour
 		if (Physics.Raycast (cam.position, cam.forward, out hit, range)) {
 			GameObject target = hit.collider.gameObject;
 			if (target.tag == "enemy_soldier" && bullet_manager.Instance.should_golden_bullet ()) {
-				GameObject golden_bullet = (GameObject)Instantiate (golden_bullet_prefab, cam.position, cam.rotation);
+				GameObject golden_bullet = Instantiate (golden_bullet_prefab, cam.position, cam.rotation);
 				golden_effect_controller golden_script = golden_bullet.GetComponent<golden_effect_controller> ();
 				golden_script.set_final_target (hit.point);
 				golden_script.set_final_gb (target);

@@ -157,9 +157,8 @@ public class InGameGUI : MonoBehaviour {
 
 		update_soldier_killed();
 
-		int temp = 0;
 		// Zero damage draws a full health bar at the start of the level.
-		health_changes(temp);
+		health_changes(0);
 
 	}
 	

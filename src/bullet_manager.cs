@@ -8,7 +8,7 @@ public class bullet_manager : Singleton<bullet_manager>
 		[HideInInspector]
 		public bool is_sound_on = true;
   public 	static bullet_manager Instance {
-            get{ return (bullet_manager)mInstance;}
+            get{ return mInstance;}
 	set{ mInstance = value ;}
       }
 

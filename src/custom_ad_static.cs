@@ -28,7 +28,7 @@ public class custom_ad_static : MonoBehaviour {
 		int random_image = Random.Range(0,game_images.Length);
 		icon.GetComponent<Image>().sprite = game_images[random_image];
 		game_name.text = game_names[random_image];
-		pkg_id = games_links[random_image].ToString();
+		pkg_id = games_links[random_image];
 		yield return new WaitForSeconds(2f);
 		StartCoroutine(assign_random_game());
 	}

@@ -102,7 +102,7 @@ public class enemy_attacking_1: MonoBehaviour{
 		// the player.
 		for (int i=0; i<3; i++) {
 			if(this.gameObject.tag != "dead_soldier" && !GameManager.game_over){
-				GameObject temp_bullet_obj = (GameObject)Instantiate (bullet_prefab, bullet_fire_pos.position, bullet_fire_pos.rotation);
+				GameObject temp_bullet_obj = Instantiate (bullet_prefab, bullet_fire_pos.position, bullet_fire_pos.rotation);
 				temp_bullet_obj.GetComponent<enemy_bullet_mover>().target = new Vector3(player_transform.position.x + Random.Range(-1f, 1f), player_transform.position.y + Random.Range(-1f, 1f), player_transform.position.z + Random.Range(-1f, 1f));
 				sound_player.play_fire_sound();
 				if (muzzle) {

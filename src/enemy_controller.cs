@@ -140,7 +140,7 @@ public class enemy_controller : MonoBehaviour {
 			anim.CrossFade (current_animation, 0.01f);
 			if (current_animation == animations [5]) {	//if shooting				
 				if (!golden_effect_controller.is_golden_bullet) {
-					enemy_bullet_mover new_bullet = ((GameObject)Instantiate (bullet_prefab, bullet_fire_pos.position, Quaternion.identity)).GetComponent<enemy_bullet_mover> ();
+					enemy_bullet_mover new_bullet = Instantiate (bullet_prefab, bullet_fire_pos.position, Quaternion.identity).GetComponent<enemy_bullet_mover> ();
 					// The x offset uses the int overload and is one of -2, -1, 0 or 1. The y
 					// offset is a float between -1.5 and 0.5.
 					new_bullet.target = new Vector3 (cam_transform.position.x + UnityEngine.Random.Range (-2, 2), cam_transform.position.y + UnityEngine.Random.Range (-1.5f, 0.5f), cam_transform.position.z);
@@ -196,7 +196,7 @@ public class enemy_controller : MonoBehaviour {
 				health_dis_contrl.SendMessage("change_health", health_value);
 				//this is for focus shot.
 			}
-			GameObject blood = (GameObject)Instantiate (blood_prefab, blood_ins_pos.position, Quaternion.identity);
+			Instantiate (blood_prefab, blood_ins_pos.position, Quaternion.identity);
 
 			// The dead flag keeps a second lethal hit from running the death actions again.
 			if (health_value <= 0 && !is_soldier_dead) {
@@ -217,7 +217,7 @@ public class enemy_controller : MonoBehaviour {
 			// A hit of 200 is always lethal from the starting 100 health.
 			health_value = health_value-200;
 			health_dis_contrl.SendMessage("change_health", health_value);			
-			GameObject blood = (GameObject)Instantiate (blood_prefab, blood_ins_pos.position, Quaternion.identity);
+			Instantiate (blood_prefab, blood_ins_pos.position, Quaternion.identity);
 			if (health_value <= 0) {
 
 				is_dead = true;
@@ -235,7 +235,7 @@ public class enemy_controller : MonoBehaviour {
 			// The cast truncates, so 30.9 damage removes 30.
 			health_value = health_value-(int)damage_done;
 			health_dis_contrl.SendMessage("change_health", health_value);
-			GameObject blood = (GameObject)Instantiate (blood_prefab, blood_ins_pos.position, Quaternion.identity);
+			Instantiate (blood_prefab, blood_ins_pos.position, Quaternion.identity);
 			if (health_value <= 0) {
 				
 				is_dead = true;
@@ -259,7 +259,7 @@ public class enemy_controller : MonoBehaviour {
 				GetComponent<Rigidbody> ().useGravity = true;
 				health_value = health_value -100;
 				health_dis_contrl.SendMessage("change_health", health_value);
-				GameObject blood = (GameObject)Instantiate (blood_prefab, blood_ins_pos.position, Quaternion.identity);
+				Instantiate (blood_prefab, blood_ins_pos.position, Quaternion.identity);
 				if (health_value <= 0) {
 					is_dead = true;
 					anim.GetComponent<Animation>()[animations [6]].speed = 0.8f;
@@ -277,7 +277,7 @@ public class enemy_controller : MonoBehaviour {
 		if (!is_soldier_dead) {
 			health_value = health_value-1000;
 			health_dis_contrl.SendMessage("change_health", health_value);
-			GameObject blood = (GameObject)Instantiate (blood_prefab, blood_ins_pos.position, Quaternion.identity);
+			Instantiate (blood_prefab, blood_ins_pos.position, Quaternion.identity);
 			if (health_value <= 0) {
 
 				is_dead = true;

@@ -25,7 +25,7 @@ public class enemy_damage : MonoBehaviour {
 		// Each enemy is counted, given a sound and ragdolled only once.
 		if(!this.is_dead){
 			this.health_value -= (int)damage_done;
-			GameObject blood = Instantiate(this.blood_prefab, this.transform.position, Quaternion.identity);
+			Instantiate(this.blood_prefab, this.transform.position, Quaternion.identity);
 
 			if(this.health_value <= 0){
 				is_dead = true;
@@ -54,14 +54,14 @@ public class enemy_damage : MonoBehaviour {
 		enemy_gun.AddComponent<MeshCollider> ();
 		enemy_gun.GetComponent<MeshCollider>().convex = true;
 		GameObject.FindGameObjectWithTag ("ingamegui").GetComponent<InGameGUI> ().update_soldier_killed ();
-		UnityEngine.Object.Destroy (animator);
+		Destroy (animator);
 
 		Invoke ("destroy_me", 5.0f);
 
 	}
 
 	public void destroy_me(){
-		UnityEngine.Object.Destroy (this.gameObject);
+		Destroy (this.gameObject);
 	}
 
 	public void die_with_barrel_explosion(){
@@ -72,7 +72,7 @@ public class enemy_damage : MonoBehaviour {
 		this.damage_is (1000);
 		// 1000 damage is lethal from any remaining health. The explosion is spawned even if the
 		// enemy was already dead.
-		GameObject explo = (GameObject)Instantiate (explosion_prefeb, this.transform.position, Quaternion.identity);
+		Instantiate (explosion_prefeb, this.transform.position, Quaternion.identity);
 	}
 
 	public void SetBoneKinematic(bool active)

@@ -42,7 +42,7 @@ public class enemy_spawner : MonoBehaviour
 		current_wave++;
 		for (int i = 0; i < spawn_points.Length; i++) {
 			int dest_id = i % dest_script.dest_pos.Length;
-			GameObject soldier = (GameObject)Instantiate (soldier_prefabs [Random.Range (0, soldier_prefabs.Length)], spawn_points [i].position, spawn_points [i].rotation);
+			GameObject soldier = Instantiate (soldier_prefabs [Random.Range (0, soldier_prefabs.Length)], spawn_points [i].position, spawn_points [i].rotation);
 			soldier.SendMessage ("my_spawn_id", dest_id, SendMessageOptions.DontRequireReceiver);
 			soldier.SendMessage ("SaveNextPosition", dest_script.dest_pos [dest_id], SendMessageOptions.DontRequireReceiver);
 		}

@@ -23,8 +23,7 @@ public class inventory : MonoBehaviour
 
 		void Awake ()
 		{
-				string wn = weapon_number.ToString ();
-				weapon_name = "weapon_" + wn + "_" + inventory_name;
+				weapon_name = "weapon_" + weapon_number.ToString () + "_" + inventory_name;
 		}
 
 	void OnEnable()

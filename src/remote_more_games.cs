@@ -117,8 +117,7 @@ public class remote_more_games : MonoBehaviour {
 			// Integer Random.Range excludes the upper bound, so the page is 1, 2 or 3, for example
 			// the prefix plus "2.html".
 			int random_account =	Random.Range(1,4);
-			string new_url = account_string + random_account.ToString()+".html";
-			serverUrl = new_url;
+			serverUrl = account_string + random_account.ToString()+".html";
 			// once_in_life marks the first fetch; only later fetches call StopCoroutine before
 			// starting a new request.
 			if(once_in_life){

@@ -17,7 +17,7 @@ public class sprite_switch : MonoBehaviour
 
 	private void Start()
 	{
-		image_com = base.gameObject.GetComponent<Image>();
+		image_com = gameObject.GetComponent<Image>();
 		if (PlayerPrefs.GetString("Music") == "yes")
 		{
 			image_com.sprite = image_2;

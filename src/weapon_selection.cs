@@ -97,7 +97,7 @@ public class weapon_selection : MonoBehaviour
 		guns [current_weapon].SetActive (false);
 		current_weapon--;
 		
-		if (current_weapon <= (0)) {
+		if (current_weapon <= 0) {
 			current_weapon = total_weapons;
 		}
 		guns [current_weapon].SetActive (true);
