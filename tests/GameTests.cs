@@ -193,7 +193,9 @@ public class GameTests
 			pillar.is_blocker = false;
 			pillar.is_pillar = true;
 			pillar.pillar_new_destination = new GameObject ("spot").transform;
-			pillar.pillar_new_destination.position = cover.position + new Vector3 (0, 0, -1.5f);
+			// Under a unit from the pillar: wherever the soldier stops there, the spot is within
+			// the two units of its firing check.
+			pillar.pillar_new_destination.position = cover.position + new Vector3 (0, 0, -0.9f);
 			return pillar.pillar_new_destination;
 		}).ToArray ();
 		Camera.main.transform.LookAt (Camera.main.transform.position + Vector3.up);
