@@ -19,7 +19,7 @@ public class InGameGUI : MonoBehaviour {
 	private bool game_status;
 	
 	private int soldier_killed;
-	private int infantry_units_killed;
+	private int humvee_destroyed;
 	private int heli_destroyed;
 	
 	private int total_coins;
@@ -68,7 +68,7 @@ public class InGameGUI : MonoBehaviour {
 	/// 0 while playing, 1 while paused, 2 once the game-end delay has passed.
 	/// </summary>
 	[HideInInspector]
-	public int Mode = 0;
+	public int Mode = GameMode.Playing;
 
 	[HideInInspector]
 	public int rocket_remaining;
@@ -117,7 +117,7 @@ public class InGameGUI : MonoBehaviour {
 	// Use this for initialization
 	void Awake () 
 	{
-		Mode = 0;
+		Mode = GameMode.Playing;
 		player_health = 100;
 
 		// Keeps the screen from dimming during play, since touch input may pause for long spells.
@@ -199,7 +199,7 @@ public class InGameGUI : MonoBehaviour {
 	{
         Hide_Banner();
         Time.timeScale = 1f;
-		Mode = 0;
+		Mode = GameMode.Playing;
         if (adv_obj != null)
         {
             adv_obj.SetActive(false);
@@ -335,14 +335,14 @@ public class InGameGUI : MonoBehaviour {
 
         
         soldier_killed = GameManager.soldier_killed;
-		infantry_units_killed = GameManager.humvee_destroyed;
+		humvee_destroyed = GameManager.humvee_destroyed;
 		heli_destroyed = GameManager.heli_destroyed;
 		// The integer Range excludes its upper bound, so the multiplier is 3, 4 or 5.
 		int multiplier = UnityEngine.Random.Range(3,6);
 		
 		// Soldiers pay 10 times the multiplier each, humvees 5 and helicopters 10. Example: 4
 		// soldiers with multiplier 5, 2 humvees and 1 heli give 200 + 10 + 10 = 220.
-		total_coins = (10*soldier_killed*multiplier) + (infantry_units_killed*5) + (heli_destroyed*10);
+		total_coins = (10*soldier_killed*multiplier) + (humvee_destroyed*5) + (heli_destroyed*10);
 		
 		if(game_status)
         {
@@ -527,15 +527,15 @@ public class InGameGUI : MonoBehaviour {
     /// 1 saves a yes and goes on to the rating check; 0 saves a no and hands over to any
     /// rate_us_check component found in the scene.
     /// </summary>
-    public void yes_or_no(int temp)
+    public void yes_or_no(int answer)
     {
-        if(temp == 1)
+        if(answer == 1)
         {
             rate_us_check.SetActive(false);
             PlayerPrefs.SetInt("yes_no_rate_us",1);
             check_is_heyzap_avail();
         }
-        else if(temp == 0)
+        else if(answer == 0)
         {
             rate_us_check.SetActive(false);
             PlayerPrefs.SetInt("yes_no_rate_us",0);

@@ -40,8 +40,8 @@ public class bird_movement_1 : MonoBehaviour
         }
         if (GameObject.FindGameObjectWithTag("env") != null)
         {
-            Vector2 speed_is_this = GameObject.FindGameObjectWithTag("env").GetComponent<array_start_pos>().speed_of_bird;
-            speed = Random.Range(speed_is_this.x, speed_is_this.y);
+            Vector2 speed_range = GameObject.FindGameObjectWithTag("env").GetComponent<array_start_pos>().speed_of_bird;
+            speed = Random.Range(speed_range.x, speed_range.y);
             chasing_speed = GameObject.FindGameObjectWithTag("env").GetComponent<array_start_pos>().speed_of_chasing;
         }
         else

@@ -110,7 +110,7 @@ public class game_starter : MonoBehaviour
         once_called = true;
         Hide_Banner();
         Time.timeScale = 1;
-        gui_script.Mode = 0;
+        gui_script.Mode = InGameGUI.GameMode.Playing;
         StartCoroutine(gui_script.permit_to_fire());
 
         if (GameObject.FindGameObjectWithTag("interactive_sound") != null)

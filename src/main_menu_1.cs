@@ -244,15 +244,15 @@ public class main_menu_1 : MonoBehaviour
 	/// <summary>
 	/// Only 1 and 0 are handled. Any other value leaves the question panel open.
 	/// </summary>
-	public void yes_or_no(int temp)
+	public void yes_or_no(int answer)
 	{
-		if (temp == 1)
+		if (answer == 1)
 		{
 			want_to_rate.SetActive(false);
 			PlayerPrefs.SetInt("yes_no_rate_us", 1);
 			show_pop_up();
 		}
-		else if (temp == 0)
+		else if (answer == 0)
 		{
 			want_to_rate.SetActive(false);
 			PlayerPrefs.SetInt("yes_no_rate_us", 0);
@@ -297,7 +297,7 @@ public class main_menu_1 : MonoBehaviour
 			GameObject.FindGameObjectWithTag("tut_manager_for_main_menu").SendMessage("level_btn_pressed");
 		}
 		level_no = level_no_pressed;
-		level_no += mission_no * 20;
+		level_no += mission_no * mission_sel_locking.levels_in_mission;
 		GameManager.level_no = level_no;
 		level_selection_panel.SetActive(false);
 		Weapon_Selection.SetActive(true);
