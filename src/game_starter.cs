@@ -81,11 +81,11 @@ public class game_starter : MonoBehaviour
     {
         gui_script.Mode = -1;
         // Gameplay objects stay hidden until start_the_game shows them.
-        foreach (GameObject gg in start_objs)
+        foreach (GameObject start_obj in start_objs)
         {
-            if (gg != null)
+            if (start_obj != null)
             {
-                gg.SetActive(false);
+                start_obj.SetActive(false);
             }
         }
 
@@ -124,11 +124,11 @@ public class game_starter : MonoBehaviour
 
         }
 
-        foreach (GameObject gg in start_objs)
+        foreach (GameObject start_obj in start_objs)
         {
-            if (gg != null)
+            if (start_obj != null)
             {
-                gg.SetActive(true);
+                start_obj.SetActive(true);
             }
         }
         start_panel.SetActive(false);
